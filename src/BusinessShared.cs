@@ -21,7 +21,7 @@ namespace GarveVik.Finance.Shared
 		public const int nHeightAdd = 34;
 		public const int nWidthAdd = 8;
 		public const int nWidthLenderReduce = 30;
-		static string pathNoImage = Application.StartupPath+"\\Temp\\Default\\NoCardImage.jpg";
+		static string pathNoImage = Path.Combine(Application.StartupPath,"Temp","Default","NoCardImage.jpg");
 		
 		static string msTempPath = Application.StartupPath+"\\Temp";
 		public static string XMLCacheDirectory = Application.StartupPath+"\\XMLCache";
@@ -737,19 +737,11 @@ namespace GarveVik.Finance.Shared
 					}
 					else
 					{
-						// For amounts of 亿 or more, a zero 万 digit writes no unit here. For
-						// smaller amounts the group unit is still written after a run of zeros.
-						if (numFen >= 11)
-						{
-							cnZero_Integer = "";
-							NumBitInt = NumBitInt + 1;
-						}
-						else
-						{
-							cnZero_Integer = "";
-							cnUnit = cnIntRadice.Substring(i, 1);
-							NumBitInt = NumBitInt + 1;
-						}
+						// Fewer than three zeros before a zero group digit mean the group holds a
+						// non-zero digit, so its unit is still written after the run of zeros.
+						cnZero_Integer = "";
+						cnUnit = cnIntRadice.Substring(i, 1);
+						NumBitInt = NumBitInt + 1;
 					}
 				}
 				// 亿 and 元 are written even when their own digit is zero, so a value such as 100.00

@@ -4,7 +4,7 @@ using System.Globalization;
 using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.VisualBasic;
-using Excel;
+using Excel=Microsoft.Office.Interop.Excel;
 using GarveVik.Windows.Forms;
 using GarveVik.Shared;
 
@@ -900,14 +900,14 @@ namespace GarveVik.Finance.Shared
 			if(exportGridStructure)	range.Borders.LineStyle=Excel.XlLineStyle.xlContinuous;
 		}
 		/// <summary>
-		/// Writes a header matrix cell: its Tag as text (empty when null), its font, and its
+		/// Writes a header matrix cell: its caption Text (empty when null), its font, and its
 		/// alignment.
 		/// </summary>
 		private static void CellToExcelRange(Cell cell,Excel.Range range)
 		{
-			if(cell.Tag==null) range.Value2=string.Empty;
+			if(cell.Text==null) range.Value2=string.Empty;
 			else  
-					range.Value2=cell.Tag.ToString();
+					range.Value2=cell.Text;
 			range.Font.Name=cell.Format.FontFace.ToString();
 			// The font size is cast to int, so fractional sizes are truncated, for example 10.5
 			// becomes 10.

@@ -276,6 +276,8 @@ namespace GarveVik.Finance.Shared
 		private Grid							grid;
 		private CellBorder						indexborder;
 		private MultiHeaderCollection			headers;
+		// The columns that LoadFromDataSource reads, each named after a MultiHeader property.
+		private static readonly string[]		headerColumns	= {"ID", "ParentID", "Level", "Text", "Field", "Name", "Path", "StartRow", "EndRow", "StartCol", "EndCol", "Width", "Alignment", "DataType", "Collectible"};
 
 		/// <summary>
 		/// 老式构造方法
@@ -475,6 +477,42 @@ namespace GarveVik.Finance.Shared
 		public bool LoadFromDataSource(DataSet dataSource)
 		{
 			bool flag = false;
+			if (dataSource == null || dataSource.Tables.Count == 0 || dataSource.Tables[0].Rows.Count == 0)
+				return flag;
+			DataTable table			= dataSource.Tables[0];
+			MultiHeader[] loaded	= new MultiHeader[table.Rows.Count];
+			Hashtable byId			= new Hashtable();
+			for (int i = 0; i < table.Rows.Count; i ++)
+			{
+				loaded[i]			= new MultiHeader();
+				// Values read from XML are text; each is converted to its property's type, and a
+				// column that the row lacks leaves the MultiHeader default.
+				foreach (string column in headerColumns)
+				{
+					if (!table.Columns.Contains(column) || table.Rows[i][column] == DBNull.Value)
+						continue;
+					System.Reflection.PropertyInfo property = typeof(MultiHeader).GetProperty(column);
+					object value	= table.Rows[i][column];
+					if (property.PropertyType.IsEnum)
+						value		= Enum.Parse(property.PropertyType, value.ToString(), true);
+					else
+						value		= Convert.ChangeType(value, property.PropertyType, System.Globalization.CultureInfo.InvariantCulture);
+					property.SetValue(loaded[i], value, null);
+				}
+				if (!byId.Contains(loaded[i].ID))
+					byId.Add(loaded[i].ID, loaded[i]);
+			}
+			headers.Clear();
+			// A row whose ParentID is another row's ID becomes that header's child, in row order.
+			foreach (MultiHeader header in loaded)
+			{
+				MultiHeader parent	= (MultiHeader) byId[header.ParentID];
+				if (parent != null && parent != header)
+					parent.ChildHeaders.Add(header);
+				else
+					headers.Add(header);
+			}
+			flag = true;
 			return flag;
 		}
 
@@ -582,9 +620,9 @@ namespace GarveVik.Finance.Shared
 				// so those columns show nothing there.
 				if (showTitle)
 					AddIndexCell(this.grid, 0, 0, -1, -1, "", "", StringAlignment.Center, DataTypeEnum.INTEGER, 0, null, Convert.ToInt32(showTitle));
-				// Rows 0 to nMaxLevel-1 are shifted by nValue. With a title and MaxLevel 3, the
-				// caption covers rows 1 to 3 under the title.
-				AddIndexCell(this.grid, 0, 0, 0, nMaxLevel - 1, "序号", "", StringAlignment.Center, DataTypeEnum.INTEGER, 0, indexborder, Convert.ToInt32(showTitle));
+				// Rows 0 to MaxLevel-1 are shifted by nValue, so the caption spans every header
+				// row. With a title and MaxLevel 3, it covers rows 1 to 3 under the title.
+				AddIndexCell(this.grid, 0, 0, 0, headers.MaxLevel - 1, "序号", "", StringAlignment.Center, DataTypeEnum.INTEGER, 0, indexborder, Convert.ToInt32(showTitle));
 			}
 			if (showTree)
 			{
@@ -592,7 +630,7 @@ namespace GarveVik.Finance.Shared
 					AddTreeCell(this.grid, 0, 0, -1, -1, "", "", StringAlignment.Center, DataTypeEnum.INTEGER, 0, null, Convert.ToInt32(showTitle));
 				// The tree column's caption is the first leaf's text, and its Tag is the first
 				// leaf's field.
-				AddTreeCell(this.grid, 0, 0, 0, nMaxLevel - 1, lefts[0].Text, lefts[0].Field, StringAlignment.Center, DataTypeEnum.INTEGER, 0, indexborder, Convert.ToInt32(showTitle));
+				AddTreeCell(this.grid, 0, 0, 0, headers.MaxLevel - 1, lefts[0].Text, lefts[0].Field, StringAlignment.Center, DataTypeEnum.INTEGER, 0, indexborder, Convert.ToInt32(showTitle));
 			}
 			// Merged cells are added only after every row and column field exists, because AddCell
 			// looks fields up by index.
