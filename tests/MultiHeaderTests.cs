@@ -118,17 +118,17 @@ namespace GarveVik.Finance.Shared.Tests
 				Assert.False(builder.LoadFromXML(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml")));
 				Assert.Equal("错误", window.Seen.Text);
 			}
-			Assert.Equal(0, builder.Headers.Count);
+			Assert.Empty(builder.Headers);
 		}
 
 		[Fact]
 		public void BuildLaysTheHeadersIntoTheGrid()
 		{
 			Grid grid = Report.Build(false, false);
-			Assert.Equal(1, grid.Header.IndexColumnHeader.Fields.Count);
+			Assert.Single(grid.Header.IndexColumnHeader.Fields);
 			Assert.Equal(30, grid.Header.IndexColumnHeader.Width);
-			Assert.Equal(0, grid.Header.TreeColumnHeader.Fields.Count);
-			Assert.Equal(1, grid.Header.DynamicColumnHeaders.Count);
+			Assert.Empty(grid.Header.TreeColumnHeader.Fields);
+			Assert.Single(grid.Header.DynamicColumnHeaders);
 			Assert.Equal(90 + 120 + 120, grid.Header.DynamicColumnHeaders[0].Width);
 			Assert.Equal(DataTypeEnum.NUMERIC, grid.Header.DynamicColumnHeaders[0].Fields[1].DataType);
 			Assert.Equal(2, grid.Header.RowHeaderFields.Count);
@@ -153,7 +153,7 @@ namespace GarveVik.Finance.Shared.Tests
 		public void BuildGivesTheFirstLeafToTheTreeColumn()
 		{
 			Grid grid = Report.Build(false, true);
-			Assert.Equal(1, grid.Header.TreeColumnHeader.Fields.Count);
+			Assert.Single(grid.Header.TreeColumnHeader.Fields);
 			Assert.Equal(90, grid.Header.TreeColumnHeader.Fields[0].Width);
 			Assert.Equal(2, grid.Header.DynamicColumnHeaders[0].Fields.Count);
 			Assert.Equal("项目:0-0:0-1;", Cells(grid.Header.TreeCellMatrix));
@@ -171,14 +171,14 @@ namespace GarveVik.Finance.Shared.Tests
 			MultiHeaderBuilder builder = Report.Load("<Headers><Header><ID>1</ID><Level>1</Level><Text>数量</Text><EndCol>0</EndCol></Header><Header><ID>2</ID><Level>1</Level><Text>金额</Text><StartCol>1</StartCol><EndCol>1</EndCol></Header></Headers>");
 			Grid grid			= new Grid();
 			builder.Build(grid);
-			Assert.Equal(1, grid.Header.RowHeaderFields.Count);
+			Assert.Single(grid.Header.RowHeaderFields);
 			Assert.Equal("序号:0-0:0-0;", Cells(grid.Header.IndexCellMatrix));
 			Assert.Equal("数量:0-0:0-0;金额:1-1:0-0;", Cells(grid.Header.DynamicCellMatrixes[0]));
 			builder.ShowIndex	= false;
 			grid				= new Grid();
 			builder.Build(grid);
-			Assert.Equal(0, grid.Header.IndexColumnHeader.Fields.Count);
-			Assert.Equal(0, grid.Header.IndexCellMatrix.Cells.Count);
+			Assert.Empty(grid.Header.IndexColumnHeader.Fields);
+			Assert.Empty(grid.Header.IndexCellMatrix.Cells);
 		}
 
 		[Fact]
@@ -200,7 +200,7 @@ namespace GarveVik.Finance.Shared.Tests
 			nodes.Remove(first);
 			Assert.Same(first, nodes[0]);
 			nodes.RemoveAt(0);
-			Assert.Equal(0, nodes.Count);
+			Assert.Empty(nodes);
 		}
 	}
 }
