@@ -12,15 +12,13 @@ namespace GarveVik.Windows.Forms
 	/// </summary>
 	public class CellMatrix
 	{
-		private ColumnHeader				columnHeader;
-		private RowHeaderFieldCollection	rowHeaderFields;
-		private CellCollection				cells	= new CellCollection();
+		private ColumnHeader	columnHeader;
+		private CellCollection	cells	= new CellCollection();
 
 		internal CellMatrix(ColumnHeader columnHeader, RowHeaderFieldCollection rowHeaderFields)
 		{
-			this.columnHeader					= columnHeader;
-			this.rowHeaderFields				= rowHeaderFields;
-			columnHeader.rowHeaderFields		= rowHeaderFields;
+			this.columnHeader				= columnHeader;
+			columnHeader.rowHeaderFields	= rowHeaderFields;
 		}
 
 		internal ColumnHeader ColumnHeader
@@ -41,7 +39,7 @@ namespace GarveVik.Windows.Forms
 		/// </summary>
 		public Cell NewCell()
 		{
-			return new Cell(new CellRange(columnHeader, rowHeaderFields));
+			return new Cell(new CellRange(columnHeader));
 		}
 
 		/// <summary>
@@ -197,16 +195,14 @@ namespace GarveVik.Windows.Forms
 	public class CellRange
 	{
 		private ColumnHeader				columnHeader;
-		private RowHeaderFieldCollection	rowHeaderFields;
 		private ColumnHeaderField			leftField;
 		private ColumnHeaderField			rightField;
 		private RowHeaderField				topRow;
 		private RowHeaderField				bottomRow;
 
-		internal CellRange(ColumnHeader columnHeader, RowHeaderFieldCollection rowHeaderFields)
+		internal CellRange(ColumnHeader columnHeader)
 		{
-			this.columnHeader		= columnHeader;
-			this.rowHeaderFields	= rowHeaderFields;
+			this.columnHeader = columnHeader;
 		}
 
 		/// <summary>
@@ -241,7 +237,7 @@ namespace GarveVik.Windows.Forms
 		/// </summary>
 		public int TopRowIndex
 		{
-			get { return rowHeaderFields.IndexOf(topRow); }
+			get { return columnHeader.rowHeaderFields.IndexOf(topRow); }
 		}
 
 		/// <summary>
@@ -249,7 +245,7 @@ namespace GarveVik.Windows.Forms
 		/// </summary>
 		public int BottomRowIndex
 		{
-			get { return rowHeaderFields.IndexOf(bottomRow); }
+			get { return columnHeader.rowHeaderFields.IndexOf(bottomRow); }
 		}
 	}
 
