@@ -4,6 +4,7 @@ using System.Data;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Collections;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Drawing.Printing;
 using GarveVik.Windows.Forms;
@@ -88,11 +89,12 @@ namespace GarveVik.Finance.Shared
 
 		public static bool FileWriteBinary(string sFileName,byte[] bt)
 		{
-			// FileMode.CreateNew throws if the file exists, so the old file is deleted first.
-			if(File.Exists(sFileName))   
-				File.Delete(sFileName);   
 			try   
 			{    
+				// FileMode.CreateNew throws if the file exists, so the old file is deleted first.
+				// A copy that cannot be deleted is reported like any other write error.
+				if(File.Exists(sFileName))   
+					File.Delete(sFileName);   
 				FileStream fs = new FileStream(sFileName,FileMode.CreateNew,FileAccess.Write);    
 				BinaryWriter wr = new BinaryWriter(fs);    
 				wr.Write(bt, 0, bt.Length);    
@@ -138,18 +140,18 @@ namespace GarveVik.Finance.Shared
 				object Unknown15 = Type.Missing;
 				Excel.Workbook workbook = workbooks.Open(
 					sFileName,
-					ReadOnly, //这是是否只读
-					Editable, 
 					Unknown5,
+					ReadOnly, //这是是否只读
 					Unknown6,
 					Unknown7,
 					Unknown8,
+					IgnoreReadOnlyRecommended, 
 					Unknown9,
 					Unknown10,
+					Editable, 
 					Unknown11,
 					Unknown12, 
 					Unknown13,
-					IgnoreReadOnlyRecommended, 
 					Unknown14,
 					Unknown15
 					);
@@ -173,7 +175,7 @@ namespace GarveVik.Finance.Shared
 			myWordApp.Options.CheckSpellingAsYouType=false;
 			myWordApp.Options.CheckGrammarAsYouType=false;			
 			object Filename = sFileName;
-			object optional = true;
+			object optional = false;
 			object ReadOnly = false;
 			object IsVisible = false;
 
@@ -192,8 +194,8 @@ namespace GarveVik.Finance.Shared
 			{
 				Word.Document myWordDoc =myWordApp.Documents.Open(
 					ref Filename,  //文件名
+					ref optional,    //是否确认转换
 					ref ReadOnly,    //是否只读
-					ref optional, 
 					ref IsVisible,
 					ref Unknown1,
 					ref Unknown2,
@@ -286,6 +288,9 @@ namespace GarveVik.Finance.Shared
 			formImage.Height = pictureBoxImage.Image.Height > Screen.PrimaryScreen.Bounds.Height - BusinessShared.nWidthLenderReduce  ?
 				Screen.PrimaryScreen.Bounds.Height - BusinessShared.nWidthLenderReduce :pictureBoxImage.Image.Height+BusinessShared.nHeightAdd;
 			formImage.ShowDialog();
+			// A window shown modally is not disposed when it closes. The static image stays, as the
+			// caller may still use it.
+			formImage.Dispose();
 		}
 
 		private static void AddContextMenu(Form formImage)
@@ -780,10 +785,11 @@ namespace GarveVik.Finance.Shared
 			{
 				a= in_str.Substring(i,1);
 				// Strings.Asc returns the ANSI code-page value, which is negative for double-byte
-				// characters. Only those characters are shifted. Single-byte characters are copied
+				// characters. Only the full-width row (A3A1 to A3FE), which the shift turns into
+				// printable ASCII, is shifted. Chinese and single-byte characters are copied
 				// unchanged.
 				int aNum = Strings.Asc(a);
-				if(aNum < 0)
+				if(aNum + 23680 > 32 && aNum + 23680 < 127)
 					a=Convert.ToString(Strings.ChrW(aNum + 23680));
 				result +=a;
 			}
@@ -799,14 +805,16 @@ namespace GarveVik.Finance.Shared
 			sMnemonic =GetChineseCharactersIndexCode(sMnemonic);
 			if(sMnemonic!=string.Empty && sMnemonic!=null)
 			{
-				// Each forbidden character is removed once per pass, using its first occurrence
-				// only. A second copy of the same character stays in the result.
+				// Every occurrence of each forbidden character is removed.
 				for(int i=0;i<sForbiddenChars.Length;i++)
 				{
 					string sChar=sForbiddenChars.Substring(i,1);
 					int nIndex =sMnemonic.IndexOf(sChar,0);
-					if(nIndex>=0)
+					while(nIndex>=0)
+					{
 						sMnemonic=sMnemonic.Remove(nIndex,1);
+						nIndex =sMnemonic.IndexOf(sChar,nIndex);
+					}
 				}
 			}
 			else
@@ -958,12 +966,14 @@ namespace GarveVik.Finance.Shared
 		public static string GetChildID(int nID,DataSet ds,string sTableName,string sPath,string sKey)
 		{
 			string sChildID = nID.ToString();
-			// The path column is matched by containment of the id's digits. The result starts with
-			// nID itself.
+			// The path column is first matched by containment of the id's digits, then a row is
+			// kept only where they stand as a whole id, so 1 does not find paths holding 11 or 21.
+			// The result starts with nID itself.
 			string sFilter = sPath + " LIKE '%"+sChildID +"%'";
 			DataRow[]  dataR= ds.Tables[sTableName].Select(sFilter); 
 			foreach (DataRow dr in dataR)
-				sChildID = sChildID +","+ dr[sKey].ToString();
+				if(Regex.IsMatch(dr[sPath].ToString(),"(?<![0-9])"+nID+"(?![0-9])"))
+					sChildID = sChildID +","+ dr[sKey].ToString();
 
 			return sChildID;
 		}
@@ -981,10 +991,12 @@ namespace GarveVik.Finance.Shared
 			string sFilter = sPath + " LIKE '%"+nID +"%'";
 			DataRow[]  dataR= ds.Tables[sTableName].Select(sFilter); 
 			ArrayList arrayListResult=new  ArrayList();
-			// nID is always the first element, even when no rows match.
+			// nID is always the first element, even when no rows match. As in GetChildID, only
+			// paths that hold nID as a whole id count.
 			arrayListResult.Add(nID);
 			foreach (DataRow dr in dataR)
-				arrayListResult.Add(Convert.ToInt32(dr[sKey]));
+				if(Regex.IsMatch(dr[sPath].ToString(),"(?<![0-9])"+nID+"(?![0-9])"))
+					arrayListResult.Add(Convert.ToInt32(dr[sKey]));
 			return arrayListResult;
 		}
 		
@@ -1050,9 +1062,9 @@ namespace GarveVik.Finance.Shared
 			g.ScaleTransform(Convert.ToSingle(width)/800,Convert.ToSingle(height)/800);
 			SetImageTitle(ref g,title,subTitle,800);
 
-			// An empty table returns after the title is drawn and before totalValue is used as a
-			// divisor.
-			if(dt.Rows.Count==0)
+			// An empty table, or one whose counts add up to zero, returns after the title is drawn
+			// and before totalValue is used as a divisor.
+			if(dt.Rows.Count==0 || totalValue==0)
 			{return bitmap;}
             	
 			//已画出角度
@@ -1101,7 +1113,7 @@ namespace GarveVik.Finance.Shared
 			Graphics g=Graphics.FromImage(bitmap);
 			g.ScaleTransform(Convert.ToSingle(width)/800,Convert.ToSingle(height)/800);
 			SetImageTitle(ref g,title,subTitle,800);
-			if(dt.Rows.Count==0)
+			if(dt.Rows.Count==0 || totalValue==0)
 			{return bitmap;}
             	
 			//已画出角度

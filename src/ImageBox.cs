@@ -41,8 +41,12 @@ namespace GarveVik.Finance.Shared
 			{
 				this.fileName = value;
 				// The file is read as soon as the name is assigned, so a missing or unreadable
-				// file throws here rather than at paint time. There is no getter.
+				// file throws here rather than at paint time. There is no getter. The image shown
+				// before is released, with its file, once the new one is read.
+				Image previous = this.image;
 				this.image = Image.FromFile(value);
+				if (previous != null)
+					previous.Dispose();
 			}
 		}
 
@@ -57,6 +61,8 @@ namespace GarveVik.Finance.Shared
 				{
 					components.Dispose();
 				}
+				if (image != null)
+					image.Dispose();
 			}
 			base.Dispose( disposing );
 		}

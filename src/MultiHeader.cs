@@ -950,10 +950,9 @@ namespace GarveVik.Finance.Shared
 		/// <param name="obj"></param>
 		public void Remove(MultiHeader obj)
 		{
-			// This goes straight to the inner list, so an object not in the collection makes
-			// IndexOf return -1 and the removal throw. Unlike RemoveAt below, it does not reset
-			// the owner's IsLeaf.
-			List.RemoveAt(List.IndexOf(obj));
+			// An object not in the collection makes IndexOf return -1 and the removal throw. Going
+			// through RemoveAt below, the owner becomes a leaf again once its last child is gone.
+			RemoveAt(List.IndexOf(obj));
 		}
 		/// <summary>
 		/// 移除指定的MultiHeader对象
@@ -1001,7 +1000,7 @@ namespace GarveVik.Finance.Shared
 		{
 			foreach(MultiHeader header in headers)
 				if (header.IsLeaf)
-					leafs.Add(header);
+					leafs.List.Add(header);
 				else
 					RecursionGetLeafs(header.ChildHeaders);
 		}
@@ -1032,9 +1031,9 @@ namespace GarveVik.Finance.Shared
 				if (leafs == null)
 					leafs = new MultiHeaderCollection();
 				// The same instance is cleared and refilled on every read, so a reference kept
-				// from an earlier read changes with the next one. Filling goes through Add, which
-				// repoints each leaf's ParentHeaders at this list. After a read, NextItem and
-				// PriorItem on a leaf step through the flat leaf list instead of its siblings.
+				// from an earlier read changes with the next one. Filling bypasses Add, so each
+				// leaf keeps its ParentHeaders, and NextItem and PriorItem still step through its
+				// siblings.
 				leafs.Clear();
 				RecursionGetLeafs(this);
 				return				leafs;

@@ -45,6 +45,13 @@ namespace GarveVik.Finance.Shared.Tests
 			Assert.True(BusinessShared.FileWriteBinary(path, bytes));
 			Assert.Equal(bytes, BusinessShared.FileReadBinary(path));
 			Assert.Null(BusinessShared.FileReadBinary(Path.Combine(folder, "missing.bin")));
+			// A file that cannot be deleted, as a copy still held open is on Windows, is refused
+			// with the error shown.
+			using (ModalWindow window = new ModalWindow(null))
+			{
+				Assert.False(BusinessShared.FileWriteBinary("/proc/version", bytes));
+				Assert.Equal("FileWriteBinary", window.Seen.Text);
+			}
 		}
 
 		[Fact]

@@ -60,6 +60,8 @@ namespace GarveVik.Finance.Shared.Tests
 			table.Rows.Add(new object[] {2, "1,2"});
 			table.Rows.Add(new object[] {3, "1,2,3"});
 			table.Rows.Add(new object[] {4, "1,4"});
+			// 12's path holds the digit 2 only inside another id.
+			table.Rows.Add(new object[] {12, "1,12"});
 			Assert.Equal("2,2,3", BusinessShared.GetChildID(2, dataSet, "Unit", "Path", "ID"));
 			Assert.Equal(new ArrayList(new int[] {2, 2, 3}), BusinessShared.GetChildIDArrayList(2, dataSet, "Unit", "Path", "ID"));
 			Assert.Equal(new ArrayList(new int[] {9}), BusinessShared.GetChildIDArrayList(9, dataSet, "Unit", "Path", "ID"));

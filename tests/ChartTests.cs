@@ -63,11 +63,14 @@ namespace GarveVik.Finance.Shared.Tests
 		}
 
 		[Fact]
-		public void RenderOfAnEmptyTableGivesTheTitledBlankChart()
+		public void RenderOfAnEmptyTableOrAZeroTotalGivesTheTitledBlankChart()
 		{
-			Image chart = BusinessShared.Render("资产", "分类", 800, 800, Data(), "Amount", "Kind", "Assets");
-			AssertColor(Color.White, At(chart, 400, 330));
-			AssertColor(Color.Black, At(chart, 0, 0));
+			foreach (DataSet dataSet in new DataSet[] {Data(), Data(0, 0)})
+			{
+				Image chart = BusinessShared.Render("资产", "分类", 800, 800, dataSet, "Amount", "Kind", "Assets");
+				AssertColor(Color.White, At(chart, 400, 330));
+				AssertColor(Color.Black, At(chart, 0, 0));
+			}
 		}
 
 		[Fact]
@@ -85,6 +88,8 @@ namespace GarveVik.Finance.Shared.Tests
 			Image chart		= BusinessShared.Render3D("资产", "分类", 800, 800, table, "Amount", "Kind");
 			AssertColor(Color.Blue, At(chart, 440, 560));
 			AssertColor(Color.White, At(BusinessShared.Render("资产", "分类", 800, 800, table, "Amount", "Kind"), 440, 560));
+			// Counts that add up to zero give no slice at all.
+			AssertColor(Color.White, At(BusinessShared.Render3D("资产", "分类", 800, 800, Data(0, 0).Tables[0], "Amount", "Kind"), 300, 200));
 		}
 
 		/// <summary>
