@@ -366,18 +366,18 @@ namespace GarveVik.Finance.Shared
 
 			// The following layout repeats the sheet overload step for step; keep the two in line
 			// when changing the row or column arithmetic.
-			Excel.Application e = new Excel.ApplicationClass();
-			if (e == null)
+			Excel.Application xlApp = new Excel.ApplicationClass();
+			if (xlApp == null)
 			{
 				System.Windows.Forms.MessageBox.Show("EXCEL 无法启动！","Export.GridExport(Grid grid,bool exportZero, ProgressBar progressBarExprot)",MessageBoxButtons.OK, MessageBoxIcon.Stop);
 				return false;
 			}
 
-			Excel.Workbooks e0 = e.Workbooks;
-			Excel.Workbook e1 = e0.Add(Missing.Value);
-			Excel.Worksheet e2 = (Excel.Worksheet)e1.Worksheets[1];
+			Excel.Workbooks workbooks = xlApp.Workbooks;
+			Excel.Workbook workbook = workbooks.Add(Missing.Value);
+			Excel.Worksheet objSheet = (Excel.Worksheet)workbook.Worksheets[1];
 
-			if(e2==null)
+			if(objSheet==null)
 			{
 				System.Windows.Forms.MessageBox.Show("ERROR in 工作表 == null","Export.GridExport(Grid grid,bool exportZero, ProgressBar progressBarExprot)",MessageBoxButtons.OK, MessageBoxIcon.Stop);
 				return false;
@@ -390,7 +390,7 @@ namespace GarveVik.Finance.Shared
 			for(int i = 0; i < grid.Header.IndexColumnHeader.Fields.Count;i++)
 			{
 				c++;
-				Excel.Range range=(Excel.Range)e2.Cells[1,c];
+				Excel.Range range=(Excel.Range)objSheet.Cells[1,c];
 				range.get_Resize(grid.Header.IndexColumnHeader.Width,grid.Header.IndexColumnHeader.Height);
 				ColumnHeaderFieldToExcelRange(grid.Header.IndexColumnHeader.Fields[i],range,exportGridStructure);
 				if(progressBarMax!=0)progressBarExprot.Value+=1;
@@ -398,7 +398,7 @@ namespace GarveVik.Finance.Shared
 			for(int i = 0; i < grid.Header.TreeColumnHeader.Fields.Count;i++)
 			{
 				c++;
-				Excel.Range range=(Excel.Range)e2.Cells[1,c];
+				Excel.Range range=(Excel.Range)objSheet.Cells[1,c];
 				range.get_Resize(grid.Header.TreeColumnHeader.Width,grid.Header.TreeColumnHeader.Height);
 				ColumnHeaderFieldToExcelRange(grid.Header.TreeColumnHeader.Fields[i],range,exportGridStructure);
 				if(progressBarMax!=0)progressBarExprot.Value+=1;
@@ -407,7 +407,7 @@ namespace GarveVik.Finance.Shared
 				for(int j = 0; j < grid.Header.FixedColumnHeaders[i].Fields.Count;j++)
 				{
 					c++;
-					Excel.Range range=(Excel.Range)e2.Cells[1,c];
+					Excel.Range range=(Excel.Range)objSheet.Cells[1,c];
 					range.get_Resize(grid.Header.FixedColumnHeaders[i].Width,grid.Header.FixedColumnHeaders[i].Height);
 					ColumnHeaderFieldToExcelRange(grid.Header.FixedColumnHeaders[i].Fields[j],range,exportGridStructure);
 					if(progressBarMax!=0)progressBarExprot.Value+=1;
@@ -417,7 +417,7 @@ namespace GarveVik.Finance.Shared
 				for(int j = 0; j < grid.Header.DynamicColumnHeaders[i].Fields.Count;j++)
 				{
 					c++;
-					Excel.Range range=(Excel.Range)e2.Cells[1,c];
+					Excel.Range range=(Excel.Range)objSheet.Cells[1,c];
 					range.get_Resize(grid.Header.DynamicColumnHeaders[i].Width,grid.Header.DynamicColumnHeaders[i].Height);
 					ColumnHeaderFieldToExcelRange(grid.Header.DynamicColumnHeaders[i].Fields[j],range,exportGridStructure);
 					if(progressBarMax!=0)progressBarExprot.Value+=1;
@@ -436,7 +436,7 @@ namespace GarveVik.Finance.Shared
 				bottom=grid.Header.IndexCellMatrix.Cells[i].Range.BottomRowIndex;
 				r=top+1+rowCount;
 				c=left+1;
-				Excel.Range range=(Excel.Range)e2.Cells[r,c];
+				Excel.Range range=(Excel.Range)objSheet.Cells[r,c];
 				range=range.get_Resize(bottom-top+1,right-left+1);
 				range.Merge(Missing.Value);
 				CellToExcelRange(grid.Header.IndexCellMatrix.Cells[i],range);
@@ -450,7 +450,7 @@ namespace GarveVik.Finance.Shared
 				bottom=grid.Header.TreeCellMatrix.Cells[i].Range.BottomRowIndex;
 				r=top+1+rowCount;
 				c=left+1+columnCount;
-				Excel.Range range=(Excel.Range)e2.Cells[r,c];
+				Excel.Range range=(Excel.Range)objSheet.Cells[r,c];
 				range=range.get_Resize(bottom-top+1,right-left+1);
 				range.Merge(Missing.Value);
 				CellToExcelRange(grid.Header.TreeCellMatrix.Cells[i],range);
@@ -466,7 +466,7 @@ namespace GarveVik.Finance.Shared
 					r=top+1+rowCount;
 					c=left+1+columnCount;
 					for(int k=0;k<i;k++)c+=grid.Header.FixedColumnHeaders[k].Fields.Count;
-					Excel.Range range=(Excel.Range)e2.Cells[r,c];
+					Excel.Range range=(Excel.Range)objSheet.Cells[r,c];
 					range=range.get_Resize(bottom-top+1,right-left+1);
 					range.Merge(Missing.Value);
 					CellToExcelRange(grid.Header.FixedCellMatrixes[i].Cells[j],range);
@@ -483,7 +483,7 @@ namespace GarveVik.Finance.Shared
 					r=top+1+rowCount;
 					c=left+1+columnCount;
 					for(int k=0;k<i;k++)c+=grid.Header.DynamicColumnHeaders[k].Fields.Count;
-					Excel.Range range=(Excel.Range)e2.Cells[r,c];
+					Excel.Range range=(Excel.Range)objSheet.Cells[r,c];
 					range=range.get_Resize(bottom-top+1,right-left+1);
 					range.Merge(Missing.Value);
 					CellToExcelRange(grid.Header.DynamicCellMatrixes[i].Cells[j],range);
@@ -493,7 +493,7 @@ namespace GarveVik.Finance.Shared
 			for(int i = 0; i < grid.Header.RowHeaderFields.Count;i++)
 			{
 				r=i+1+rowCount;
-				Excel.Range range=(Excel.Range)e2.Cells[r,1];//纯数据表的第一句
+				Excel.Range range=(Excel.Range)objSheet.Cells[r,1];//纯数据表的第一句
 				range.RowHeight=grid.Header.RowHeaderFields[i].Height/Ex_Mul_Pixel_H;
 			}
 			rowCount+=grid.Header.RowHeaderFields.Count;
@@ -518,13 +518,13 @@ namespace GarveVik.Finance.Shared
 			for(int i=0;i<items.Count;i++)
 			{
 				r=i+1+rowCount;
-				Excel.Range range=(Excel.Range)e2.Cells[r,1];//纯数据表的第一句
+				Excel.Range range=(Excel.Range)objSheet.Cells[r,1];//纯数据表的第一句
 				range.RowHeight=grid.View.NodeHeight/Ex_Mul_Pixel_H;
 
 				if(grid.Header.IndexColumnHeader.Fields.Count>0)
 				{
 					c=1;
-					range=(Excel.Range)e2.Cells[r,c];
+					range=(Excel.Range)objSheet.Cells[r,c];
 					range=range.get_Resize(1,grid.Header.IndexColumnHeader.Fields.Count);
 					range.Merge(Missing.Value);
 					if(i<topLevelCount)	range.Value2=i+1;
@@ -537,7 +537,7 @@ namespace GarveVik.Finance.Shared
 				if(grid.Header.TreeColumnHeader.Fields.Count>0)
 				{
 					c=grid.Header.IndexColumnHeader.Fields.Count+1;
-					range=(Excel.Range)e2.Cells[r,c];
+					range=(Excel.Range)objSheet.Cells[r,c];
 					range=range.get_Resize(1,grid.Header.TreeColumnHeader.Fields.Count);
 					range.Merge(Missing.Value);
 					range.Value2=(new string(' ',(items[i].Level-1)*2)+items[i].Text);
@@ -589,7 +589,7 @@ namespace GarveVik.Finance.Shared
 							for(int i1=0;i1 < j-grid.Header.FixedColumnHeaders.Count;i1++)c+=grid.Header.DynamicColumnHeaders[i1].Fields.Count;
 							c+=k;
 						}
-						range=(Excel.Range)e2.Cells[r,c];
+						range=(Excel.Range)objSheet.Cells[r,c];
 						range.Value2=val;
 						switch(items[i].Spans[j][k].ColumnField.TextHorizontalAlignment)
 						{
@@ -613,8 +613,8 @@ namespace GarveVik.Finance.Shared
 
 			// Showing Excel hands the workbook to the user. Dropping the reference does not close
 			// it.
-			e.Visible=true;
-			e=null;
+			xlApp.Visible=true;
+			xlApp=null;
 
 			return true;
 		}
@@ -632,18 +632,18 @@ namespace GarveVik.Finance.Shared
 				return false;
 			}
 
-			Excel.Application e = new Excel.ApplicationClass();
-			if (e == null)
+			Excel.Application xlApp = new Excel.ApplicationClass();
+			if (xlApp == null)
 			{
 				System.Windows.Forms.MessageBox.Show("EXCEL 无法启动！","Export.GridExport(Grid grid,bool exportZero)",MessageBoxButtons.OK, MessageBoxIcon.Stop);
 				return false;
 			}
 
-			Excel.Workbooks e0 = e.Workbooks;
-			Excel.Workbook e1 = e0.Add(Missing.Value);
-			Excel.Worksheet e2 = (Excel.Worksheet)e1.Worksheets[1];
+			Excel.Workbooks workbooks = xlApp.Workbooks;
+			Excel.Workbook workbook = workbooks.Add(Missing.Value);
+			Excel.Worksheet objSheet = (Excel.Worksheet)workbook.Worksheets[1];
 
-			if(e2==null)
+			if(objSheet==null)
 			{
 				System.Windows.Forms.MessageBox.Show("ERROR in 工作表 == null","Export.GridExport(Grid grid,bool exportZero)",MessageBoxButtons.OK, MessageBoxIcon.Stop);
 				return false;
@@ -656,14 +656,14 @@ namespace GarveVik.Finance.Shared
 			for(int i = 0; i < grid.Header.IndexColumnHeader.Fields.Count;i++)
 			{
 				c++;
-				Excel.Range range=(Excel.Range)e2.Cells[1,c];
+				Excel.Range range=(Excel.Range)objSheet.Cells[1,c];
 				range.get_Resize(grid.Header.IndexColumnHeader.Width,grid.Header.IndexColumnHeader.Height);
 				ColumnHeaderFieldToExcelRange(grid.Header.IndexColumnHeader.Fields[i],range,exportGridStructure);
 			}
 			for(int i = 0; i < grid.Header.TreeColumnHeader.Fields.Count;i++)
 			{
 				c++;
-				Excel.Range range=(Excel.Range)e2.Cells[1,c];
+				Excel.Range range=(Excel.Range)objSheet.Cells[1,c];
 				range.get_Resize(grid.Header.TreeColumnHeader.Width,grid.Header.TreeColumnHeader.Height);
 				ColumnHeaderFieldToExcelRange(grid.Header.TreeColumnHeader.Fields[i],range,exportGridStructure);
 			}
@@ -671,7 +671,7 @@ namespace GarveVik.Finance.Shared
 				for(int j = 0; j < grid.Header.FixedColumnHeaders[i].Fields.Count;j++)
 				{
 					c++;
-					Excel.Range range=(Excel.Range)e2.Cells[1,c];
+					Excel.Range range=(Excel.Range)objSheet.Cells[1,c];
 					range.get_Resize(grid.Header.FixedColumnHeaders[i].Width,grid.Header.FixedColumnHeaders[i].Height);
 					ColumnHeaderFieldToExcelRange(grid.Header.FixedColumnHeaders[i].Fields[j],range,exportGridStructure);
 				}
@@ -680,7 +680,7 @@ namespace GarveVik.Finance.Shared
 				for(int j = 0; j < grid.Header.DynamicColumnHeaders[i].Fields.Count;j++)
 				{
 					c++;
-					Excel.Range range=(Excel.Range)e2.Cells[1,c];
+					Excel.Range range=(Excel.Range)objSheet.Cells[1,c];
 					range.get_Resize(grid.Header.DynamicColumnHeaders[i].Width,grid.Header.DynamicColumnHeaders[i].Height);
 					ColumnHeaderFieldToExcelRange(grid.Header.DynamicColumnHeaders[i].Fields[j],range,exportGridStructure);
 				}
@@ -698,7 +698,7 @@ namespace GarveVik.Finance.Shared
 				bottom=grid.Header.IndexCellMatrix.Cells[i].Range.BottomRowIndex;
 				r=top+1+rowCount;
 				c=left+1;
-				Excel.Range range=(Excel.Range)e2.Cells[r,c];
+				Excel.Range range=(Excel.Range)objSheet.Cells[r,c];
 				range=range.get_Resize(bottom-top+1,right-left+1);
 				range.Merge(Missing.Value);
 				CellToExcelRange(grid.Header.IndexCellMatrix.Cells[i],range);
@@ -712,7 +712,7 @@ namespace GarveVik.Finance.Shared
 				bottom=grid.Header.TreeCellMatrix.Cells[i].Range.BottomRowIndex;
 				r=top+1+rowCount;
 				c=left+1+columnCount;
-				Excel.Range range=(Excel.Range)e2.Cells[r,c];
+				Excel.Range range=(Excel.Range)objSheet.Cells[r,c];
 				range=range.get_Resize(bottom-top+1,right-left+1);
 				range.Merge(Missing.Value);
 				CellToExcelRange(grid.Header.TreeCellMatrix.Cells[i],range);
@@ -728,7 +728,7 @@ namespace GarveVik.Finance.Shared
 					r=top+1+rowCount;
 					c=left+1+columnCount;
 					for(int k=0;k<i;k++)c+=grid.Header.FixedColumnHeaders[k].Fields.Count;
-					Excel.Range range=(Excel.Range)e2.Cells[r,c];
+					Excel.Range range=(Excel.Range)objSheet.Cells[r,c];
 					range=range.get_Resize(bottom-top+1,right-left+1);
 					range.Merge(Missing.Value);
 					CellToExcelRange(grid.Header.FixedCellMatrixes[i].Cells[j],range);
@@ -745,7 +745,7 @@ namespace GarveVik.Finance.Shared
 					r=top+1+rowCount;
 					c=left+1+columnCount;
 					for(int k=0;k<i;k++)c+=grid.Header.DynamicColumnHeaders[k].Fields.Count;
-					Excel.Range range=(Excel.Range)e2.Cells[r,c];
+					Excel.Range range=(Excel.Range)objSheet.Cells[r,c];
 					range=range.get_Resize(bottom-top+1,right-left+1);
 					range.Merge(Missing.Value);
 					CellToExcelRange(grid.Header.DynamicCellMatrixes[i].Cells[j],range);
@@ -755,7 +755,7 @@ namespace GarveVik.Finance.Shared
 			for(int i = 0; i < grid.Header.RowHeaderFields.Count;i++)
 			{
 				r=i+1+rowCount;
-				Excel.Range range=(Excel.Range)e2.Cells[r,1];//纯数据表的第一句
+				Excel.Range range=(Excel.Range)objSheet.Cells[r,1];//纯数据表的第一句
 				range.RowHeight=grid.Header.RowHeaderFields[i].Height/Ex_Mul_Pixel_H;
 			}
 			rowCount+=grid.Header.RowHeaderFields.Count;
@@ -780,13 +780,13 @@ namespace GarveVik.Finance.Shared
 			for(int i=0;i<items.Count;i++)
 			{
 				r=i+1+rowCount;
-				Excel.Range range=(Excel.Range)e2.Cells[r,1];//纯数据表的第一句
+				Excel.Range range=(Excel.Range)objSheet.Cells[r,1];//纯数据表的第一句
 				range.RowHeight=grid.View.NodeHeight/Ex_Mul_Pixel_H;
 
 				if(grid.Header.IndexColumnHeader.Fields.Count>0)
 				{
 					c=1;
-					range=(Excel.Range)e2.Cells[r,c];
+					range=(Excel.Range)objSheet.Cells[r,c];
 					range=range.get_Resize(1,grid.Header.IndexColumnHeader.Fields.Count);
 					range.Merge(Missing.Value);
 					if(i<topLevelCount)	range.Value2=i+1;
@@ -799,7 +799,7 @@ namespace GarveVik.Finance.Shared
 				if(grid.Header.TreeColumnHeader.Fields.Count>0)
 				{
 					c=grid.Header.IndexColumnHeader.Fields.Count+1;
-					range=(Excel.Range)e2.Cells[r,c];
+					range=(Excel.Range)objSheet.Cells[r,c];
 					range=range.get_Resize(1,grid.Header.TreeColumnHeader.Fields.Count);
 					range.Merge(Missing.Value);
 					range.Value2=(new string(' ',(items[i].Level-1)*2)+items[i].Text);
@@ -851,7 +851,7 @@ namespace GarveVik.Finance.Shared
 							for(int i1=0;i1 < j-grid.Header.FixedColumnHeaders.Count;i1++)c+=grid.Header.DynamicColumnHeaders[i1].Fields.Count;
 							c+=k;
 						}
-						range=(Excel.Range)e2.Cells[r,c];
+						range=(Excel.Range)objSheet.Cells[r,c];
 						range.Value2=val;
 						switch(items[i].Spans[j][k].ColumnField.TextHorizontalAlignment)
 						{
@@ -871,8 +871,8 @@ namespace GarveVik.Finance.Shared
 			}
 			#endregion
 
-			e.Visible=true;
-			e=null;
+			xlApp.Visible=true;
+			xlApp=null;
 
 			return true;
 
