@@ -549,23 +549,23 @@ namespace GarveVik.Finance.Shared
 			
 			//ColumnHeaderFields和RowHeaderFields的处理
 			RowHeaderField	rowHeaderField;
-			MultiHeaderCollection lefts;
+			MultiHeaderCollection leafs;
 			int nStart;
 			// Leafs lists the leaf headers in tree order, and each leaf becomes one grid column.
-			lefts				= headers.Leafs;	//叶节点集合
+			leafs				= headers.Leafs;	//叶节点集合
 			if (showTree)
 			{
 				field			= new ColumnHeaderField();
 				field.TextHorizontalAlignment			= StringAlignment.Near;
 				// When the tree is shown, the first leaf becomes the tree column instead of a
-				// dynamic column. Leafs must then hold at least one header, or lefts[0] throws.
-				field.DataType	= lefts[0].DataType;
+				// dynamic column. Leafs must then hold at least one header, or leafs[0] throws.
+				field.DataType	= leafs[0].DataType;
 				field.FormatType		= FormatTypeEnum.NoFormat;
-				field.Width		= lefts[0].Width;
+				field.Width		= leafs[0].Width;
 				field.ReadOnly	= true;
 				field.Text		= "";
 				field.AllowSort	= this.allowSort;
-				field.Collectible	= lefts[0].Collectible;
+				field.Collectible	= leafs[0].Collectible;
 				grid.Header.TreeColumnHeader.Fields.Add(field);
 				// Dynamic field k then holds leaf k + 1, which is why AddCell subtracts one from
 				// column indices when the tree is shown.
@@ -575,17 +575,17 @@ namespace GarveVik.Finance.Shared
 			{
 				nStart			= 0;
 			}
-			for (int i = nStart; i < lefts.Count; i ++)	//从1开始是为了忽略树列数据
+			for (int i = nStart; i < leafs.Count; i ++)	//从1开始是为了忽略树列数据
 			{
 				field			= new ColumnHeaderField();
 				field.TextHorizontalAlignment	= StringAlignment.Near;
-				field.DataType	= lefts[i].DataType;
+				field.DataType	= leafs[i].DataType;
 				field.FormatType					= FormatTypeEnum.NoFormat;
-				field.Width		= lefts[i].Width;
+				field.Width		= leafs[i].Width;
 				field.ReadOnly	= true;
 				field.Text		= "";
 				field.AllowSort	= this.allowSort;
-				field.Collectible	= lefts[i].Collectible;
+				field.Collectible	= leafs[i].Collectible;
 				grid.Header.DynamicColumnHeaders[0].Fields.Add(field);
 			}
 			// The first row field is 50 high; the rest keep the grid's default height.
@@ -607,9 +607,9 @@ namespace GarveVik.Finance.Shared
 				// map through AddCell's shift to fields 0 to Count-2. Rows -1..-1 plus nValue 1
 				// land on row 0.
 				if (showTree)
-					cell = AddCell(this.grid, 1, (int)(lefts.Count) - 1, -1, -1, Title, "", StringAlignment.Center, DataTypeEnum.STRING, 0, null, Convert.ToInt32(showTitle));
+					cell = AddCell(this.grid, 1, leafs.Count - 1, -1, -1, Title, "", StringAlignment.Center, DataTypeEnum.STRING, 0, null, Convert.ToInt32(showTitle));
 				else
-					cell = AddCell(this.grid, 0, (int)(lefts.Count) - 1, -1, -1, Title, "", StringAlignment.Center, DataTypeEnum.STRING, 0, null, Convert.ToInt32(showTitle));
+					cell = AddCell(this.grid, 0, leafs.Count - 1, -1, -1, Title, "", StringAlignment.Center, DataTypeEnum.STRING, 0, null, Convert.ToInt32(showTitle));
 
 				cell.Format.FontSize		= 12;
 				cell.Format.FontStyle		= FontStyle.Bold;
@@ -630,7 +630,7 @@ namespace GarveVik.Finance.Shared
 					AddTreeCell(this.grid, 0, 0, -1, -1, "", "", StringAlignment.Center, DataTypeEnum.INTEGER, 0, null, Convert.ToInt32(showTitle));
 				// The tree column's caption is the first leaf's text, and its Tag is the first
 				// leaf's field.
-				AddTreeCell(this.grid, 0, 0, 0, headers.MaxLevel - 1, lefts[0].Text, lefts[0].Field, StringAlignment.Center, DataTypeEnum.INTEGER, 0, indexborder, Convert.ToInt32(showTitle));
+				AddTreeCell(this.grid, 0, 0, 0, headers.MaxLevel - 1, leafs[0].Text, leafs[0].Field, StringAlignment.Center, DataTypeEnum.INTEGER, 0, indexborder, Convert.ToInt32(showTitle));
 			}
 			// Merged cells are added only after every row and column field exists, because AddCell
 			// looks fields up by index.
@@ -643,7 +643,6 @@ namespace GarveVik.Finance.Shared
 		/// <param name="mhc"></param>
 		private void RecursionMergeCell(MultiHeaderCollection mhc)
 		{
-			Cell cell;
 			foreach (MultiHeader mh in mhc)
 			{
 				// Only the cell is skipped; the recursion into this header's children below still
@@ -653,7 +652,7 @@ namespace GarveVik.Finance.Shared
 					//树形结构时，第一级的第一个节点不显示，以和数据内容的树形结构列对齐
 				}
 				else
-					cell = AddCell(grid, mh.StartCol, mh.EndCol, mh.StartRow, mh.EndRow, mh.Text, mh.Field, mh.Alignment, mh.DataType, mh.ID, mh.Border, System.Convert.ToInt32(showTitle));
+					AddCell(grid, mh.StartCol, mh.EndCol, mh.StartRow, mh.EndRow, mh.Text, mh.Field, mh.Alignment, mh.DataType, mh.ID, mh.Border, System.Convert.ToInt32(showTitle));
 				if (!mh.IsLeaf) RecursionMergeCell(mh.ChildHeaders);
 			}
 		}
