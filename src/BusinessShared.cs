@@ -206,7 +206,6 @@ namespace GarveVik.Finance.Shared
 					ref Unknown7,
 					ref Unknown8
 					);
-				Word.FormFields formFields = myWordDoc.FormFields;  
 			}
 			catch(Exception e)
 			{
@@ -221,7 +220,7 @@ namespace GarveVik.Finance.Shared
 		{
 			if(!Directory.Exists(path))
 			{
-				DirectoryInfo directoryInfo  =Directory.CreateDirectory(path);			
+				Directory.CreateDirectory(path);			
 			}
 		}
 		/// <summary>
@@ -315,12 +314,12 @@ namespace GarveVik.Finance.Shared
 
 		private static void mumSaveAs_Click(object sender, EventArgs e)   
 		{
-			SaveFileDialog openFileDialog1 = new SaveFileDialog();
-			openFileDialog1.Title="另存为";
-			openFileDialog1.DefaultExt = EXTEND_JPG;
-			openFileDialog1.Filter= "JPEG (*.JPG;*.JPEG;*.JPE;*.JFIF)|*.jpg;*.jpeg;*.jpe;*.jfif;*.JPG;*.JPEG;*.JPE;*.JFIF|位图文件 (*.BMP)|*.bmp;*.BMP|GIF (*.GIF)|*.gif;*.GIF|所有文件 |*.*";
-			if(openFileDialog1.ShowDialog()==DialogResult.OK)
-				image.Save(openFileDialog1.FileName);
+			SaveFileDialog saveFileDialog = new SaveFileDialog();
+			saveFileDialog.Title="另存为";
+			saveFileDialog.DefaultExt = EXTEND_JPG;
+			saveFileDialog.Filter= "JPEG (*.JPG;*.JPEG;*.JPE;*.JFIF)|*.jpg;*.jpeg;*.jpe;*.jfif;*.JPG;*.JPEG;*.JPE;*.JFIF|位图文件 (*.BMP)|*.bmp;*.BMP|GIF (*.GIF)|*.gif;*.GIF|所有文件 |*.*";
+			if(saveFileDialog.ShowDialog()==DialogResult.OK)
+				image.Save(saveFileDialog.FileName);
 		}
 
 		private static void mumPrint_Click(object sender, EventArgs e)
@@ -551,9 +550,8 @@ namespace GarveVik.Finance.Shared
 			string sFileName=dataRow[sFileNameColumnName].ToString();
 			string sFileExtend =sFileName.Substring(sFileName.LastIndexOf(".")+1);
 			byte[] bt= (byte[])dataRow[sAccessoryColumnName];
-			DirectoryInfo dInfo;
 			if(!Directory.Exists(msTempPath))
-				dInfo=Directory.CreateDirectory(msTempPath);
+				Directory.CreateDirectory(msTempPath);
 			// The stored name is used directly as the temp file name, so a name with invalid
 			// characters is refused before anything is written.
 			if(sFileName.IndexOfAny(Path.GetInvalidFileNameChars())>=0)
@@ -835,10 +833,7 @@ namespace GarveVik.Finance.Shared
 			{	
 				strReturn+=GetOneIndex(IndexTxt.Substring(i,1));
 			}
-			if(strReturn!=null)
-				return strReturn;
-			else
-				return null;
+			return strReturn;
 		}
 		/// <summary>
 		/// 字符转换成GB码

@@ -110,21 +110,5 @@ namespace Microsoft.Office.Interop.Word
 	/// </summary>
 	public class Document
 	{
-		private FormFields formFields = new FormFields();
-
-		/// <summary>
-		/// 窗体域
-		/// </summary>
-		public FormFields FormFields
-		{
-			get { return formFields; }
-		}
-	}
-
-	/// <summary>
-	/// 窗体域集合
-	/// </summary>
-	public class FormFields
-	{
 	}
 }
