@@ -967,10 +967,20 @@ namespace GarveVik.Finance.Shared
 			string sFilter = sPath + " LIKE '%"+sChildID +"%'";
 			DataRow[]  dataR= ds.Tables[sTableName].Select(sFilter); 
 			foreach (DataRow dr in dataR)
-				if(Regex.IsMatch(dr[sPath].ToString(),"(?<![0-9])"+nID+"(?![0-9])"))
+				if(PathHoldsID(dr[sPath].ToString(),nID))
 					sChildID = sChildID +","+ dr[sKey].ToString();
 
 			return sChildID;
+		}
+		/// <summary>
+		/// 路径中是否含有完整的id：1不匹配路径中的11或21
+		/// </summary>
+		/// <param name="sPathValue">路径</param>
+		/// <param name="nID">id</param>
+		/// <returns></returns>
+		private static bool PathHoldsID(string sPathValue,int nID)
+		{
+			return Regex.IsMatch(sPathValue,"(?<![0-9])"+nID+"(?![0-9])");
 		}
 		/// <summary>
 		/// 得到树结构子节点的id的数组
@@ -990,7 +1000,7 @@ namespace GarveVik.Finance.Shared
 			// paths that hold nID as a whole id count.
 			arrayListResult.Add(nID);
 			foreach (DataRow dr in dataR)
-				if(Regex.IsMatch(dr[sPath].ToString(),"(?<![0-9])"+nID+"(?![0-9])"))
+				if(PathHoldsID(dr[sPath].ToString(),nID))
 					arrayListResult.Add(Convert.ToInt32(dr[sKey]));
 			return arrayListResult;
 		}
